@@ -66,7 +66,7 @@ namespace TrackWallet
 			Close();
 		}
 
-		public string get_str(string str)
+		public static string get_str(string str)
 		{
 			string aa=str.Replace("'","`");
 			return aa;
