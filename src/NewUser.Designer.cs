@@ -12,7 +12,6 @@ namespace TrackWallet
 			pass = new TextBox();
 			label3 = new Label();
 			repass = new TextBox();
-			pictureBox1 = new PictureBox();
 			button_ok = new Button();
 			cancel = new Button();
 			label4 = new Label();
@@ -38,7 +37,6 @@ namespace TrackWallet
 			label3.Text = "Password again";
 			repass.Location = new Point(136, 80);
 			repass.PasswordChar = '*';
-			pictureBox1.Location = new Point(256, 16);
 			label4.Location = new Point(16, 120);
 			label4.Text = "Bank account";
 			label5.AutoSize = true;
@@ -70,7 +68,7 @@ namespace TrackWallet
 			cancel.Click += cancel_Click;
 			ClientSize = new Size(360, 384);
 			Controls.AddRange(new Control[] {
-				label1, name, label2, pass, label3, repass, pictureBox1,
+				label1, name, label2, pass, label3, repass,
 				button_ok, cancel, label4, label5, bnk_ys, bnk_no,
 				label6, label7, label8, label9, bnk_name, brnch, acc_no, bal});
 			Text = "New User";
