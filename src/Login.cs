@@ -30,7 +30,7 @@ namespace TrackWallet
 			try
 			{
 				objcmd.Parameters.Add("@UserName", OleDbType.Char, 20).Value = NewUser.get_str(this.name.Text);
-				objcmd.Parameters.Add("@Password", OleDbType.Char, 20).Value = NewUser.get_str(this.pass.Text);
+				objcmd.Parameters.Add("@Password", OleDbType.Char, 20).Value = NewUser.get_hash(NewUser.get_str(this.name.Text), NewUser.get_str(this.pass.Text));
 				ConnectObj.Open();
 				OleDbDataReader reader = objcmd.ExecuteReader();
 				if(reader.Read())
@@ -42,6 +42,10 @@ namespace TrackWallet
 				{
 					MessageBox.Show("The user name or password is wrong.");
 				}
+			}
+			catch(Exception)
+			{
+				MessageBox.Show("Error in Operation.Please try later.");
 			}
 			finally
 			{

@@ -72,6 +72,11 @@ namespace TrackWallet
 			return aa;
 		}
 
+		public static string get_hash(string user,string str)
+		{
+			return Convert.ToBase64String(new System.Security.Cryptography.Rfc2898DeriveBytes(str,System.Text.Encoding.UTF8.GetBytes("TrackWallet"+user),10000).GetBytes(15));
+		}
+
 		private void button_ok_Click(object sender, System.EventArgs e)
 		{
 			OleDbConnection ConnectObj = new OleDbConnection(conString);
@@ -131,10 +136,10 @@ namespace TrackWallet
 				this.pass.Text=get_str(this.pass.Text);
 				this.repass.Text=get_str(this.repass.Text);
 				string checkString="SELECT * FROM Users";
-				ConnectObj.Open();
 				OleDbCommand objcmd=new OleDbCommand(checkString,ConnectObj);
 				try
 				{
+					ConnectObj.Open();
 					OleDbDataReader reader=objcmd.ExecuteReader();
 					int alreadyhas=0;
 
@@ -170,7 +175,7 @@ namespace TrackWallet
 						{
 							ConnectObj.Open();
 							objcmd.Parameters.Add("@UserName",OleDbType.Char,20).Value=this.name.Text;
-							objcmd.Parameters.Add("@Password",OleDbType.Char,20).Value=this.pass.Text;
+							objcmd.Parameters.Add("@Password",OleDbType.Char,20).Value=get_hash(this.name.Text,this.pass.Text);
 							objcmd.Parameters.Add("@Bank",OleDbType.Boolean).Value=checked1;
 
 							objcmd.ExecuteNonQuery();

@@ -81,7 +81,7 @@ namespace TrackWallet
 			Click(form, "button_ok");
 			Assert.Equal(new[] { Created }, shown);
 			Assert.True(form.IsDisposed);
-			Assert.Equal("Ann`s|pw|1", Query("SELECT UserName || '|' || Password || '|' || Bank FROM Users"));
+			Assert.Equal("Ann`s|1oF2aLImA9EGeDyEioQo|1", Query("SELECT UserName || '|' || Password || '|' || Bank FROM Users"));
 			Assert.Equal("16|15|16|Salary|From office", Query("SELECT count(*) || '|' || sum(Type = 'Expense') || '|' || sum(Date = '" + DateTime.Now.ToShortDateString()
 				+ "') || '|' || max(CASE Type WHEN 'Income' THEN Name || '|' || SideNote END) FROM Category WHERE [User] = 'Ann`s'"));
 			Assert.Equal("Ann`s|City Bank|Main|12-34|500", Query("SELECT [User] || '|' || Name || '|' || Branch || '|' || AccountNo || '|' || Balance FROM BankInfo"));
