@@ -15,7 +15,6 @@ namespace TrackWallet
 		private System.Windows.Forms.TextBox pass;
 		private System.Windows.Forms.Label label3;
 		private System.Windows.Forms.TextBox repass;
-		private System.Windows.Forms.PictureBox pictureBox1;
 		private System.Windows.Forms.Button button_ok;
 		private System.Windows.Forms.Button cancel;
 		private System.Windows.Forms.Label label4;
