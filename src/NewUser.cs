@@ -67,8 +67,7 @@ namespace TrackWallet
 
 		public static string get_str(string str)
 		{
-			string aa=str.Replace("'","`");
-			return aa;
+			return str.Replace("'","`");
 		}
 
 		public static string get_hash(string user,string str)
@@ -87,10 +86,9 @@ namespace TrackWallet
 					mon=Convert.ToInt32(bal.Text);
 
 			}
-			catch(Exception x)
+			catch(Exception)
 			{
 				MessageBox.Show("Please insert a valid ammount for account balance");
-				string erro=x.ToString();
 				return;
 			}
 
@@ -159,15 +157,6 @@ namespace TrackWallet
 					else if(this.pass.Text==this.repass.Text)
 					{
 						string insertSql="INSERT INTO [Users] ([UserName], [Password],[Bank]) VALUES (?, ?, ?)";
-						bool checked1;
-						if(bnk_ys.Checked)
-						{
-							checked1=true;
-						}
-						else
-						{
-							checked1=false;
-						}
 						objcmd=new OleDbCommand(insertSql,ConnectObj);
 
 						try
@@ -175,7 +164,7 @@ namespace TrackWallet
 							ConnectObj.Open();
 							objcmd.Parameters.Add("@UserName",OleDbType.Char,20).Value=this.name.Text;
 							objcmd.Parameters.Add("@Password",OleDbType.Char,20).Value=get_hash(this.name.Text,this.pass.Text);
-							objcmd.Parameters.Add("@Bank",OleDbType.Boolean).Value=checked1;
+							objcmd.Parameters.Add("@Bank",OleDbType.Boolean).Value=bnk_ys.Checked;
 
 							objcmd.ExecuteNonQuery();
 							ConnectObj.Close();
