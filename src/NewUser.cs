@@ -168,7 +168,7 @@ namespace TrackWallet
 
 							objcmd.ExecuteNonQuery();
 							ConnectObj.Close();
-							string[] name={
+							string[] names={
 											  "Wages",
 											  "Cosmetics and Toiletries",
 											  "Donation",
@@ -218,7 +218,7 @@ namespace TrackWallet
 								objcmd=new OleDbCommand(insertSql,ConnectObj);
 
 								ConnectObj.Open();
-								objcmd.Parameters.Add("@Name",OleDbType.Char,50).Value=name[index];
+								objcmd.Parameters.Add("@Name",OleDbType.Char,50).Value=names[index];
 								objcmd.Parameters.Add("@Type",OleDbType.Char,50).Value=typ;
 								objcmd.Parameters.Add("@User",OleDbType.Char,20).Value=this.name.Text;
 								objcmd.Parameters.Add("@Date",OleDbType.Char,50).Value=time;
