@@ -206,7 +206,7 @@ namespace TrackWallet
 										  };
 							
 							// CATEORY INSERT		
-							for(int index=0;index<16;index++)
+							for(int index=0;index<names.Length;index++)
 							{
 								insertSql="INSERT INTO [Category] ([Name], [Type],[User],[Date],[SideNote]) VALUES (?, ?, ?, ?, ?)";
 								string typ;
