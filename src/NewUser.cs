@@ -236,7 +236,7 @@ namespace TrackWallet
 								objcmd=new OleDbCommand(insertSql,ConnectObj);
 								objcmd.Parameters.Add("@User",OleDbType.Char,50).Value=this.name.Text;
 								objcmd.Parameters.Add("@Name",OleDbType.Char,50).Value=this.bnk_name.Text;
-								objcmd.Parameters.Add("@Brance",OleDbType.Char,50).Value=this.brnch.Text;
+								objcmd.Parameters.Add("@Branch",OleDbType.Char,50).Value=this.brnch.Text;
 								objcmd.Parameters.Add("@AccountNo",OleDbType.Char,50).Value=this.acc_no.Text;
 								objcmd.Parameters.Add("@Balance",OleDbType.Integer).Value=mon;
 
